@@ -46,7 +46,7 @@ public static class Host
         }
     }
 
-    // One frame: Start once for each new object, then Update on every live one; this frame's presses end.
+    // One frame: Start once on each new object, then Update on every live one; the presses end.
     public static void Frame()
     {
         foreach (var g in GameObject.all.ToArray())

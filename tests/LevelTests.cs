@@ -12,7 +12,7 @@ public class LevelTests : World
         target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(player));
     }
 
-    // An open door, with its level's music kept from the levels before; the Player enters it.
+    // An open door, with music kept from the levels before; the Player enters it.
     static GameObject EnterOpenDoor()
     {
         var music = new GameObject("SoundManager");

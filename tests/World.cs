@@ -4,8 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The stand-in's world is static: each test empties it, then loads its scene as the game does, with
-// the example's scene builder, and reads the sounds that the scripts play.
+// Each test empties the stand-in's static world, loads its scene with the example's builder and reads the sounds.
 public abstract class World
 {
     static World() => SceneManager.sceneLoaded += Host.Build;

@@ -10,7 +10,7 @@ namespace UnityEngine.SceneManagement
             .Where(l => l.Contains("path:")).Select(l => Path.GetFileNameWithoutExtension(l)).ToArray();
         static Scene active;
 
-        // Raised once the old scene's objects are gone: the host builds the new scene then.
+        // Raised once the old scene's objects are gone, for the host to build the new one.
         public static event Action<Scene> sceneLoaded;
 
         public static Scene GetActiveScene() => active;
@@ -28,7 +28,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.UI
 {
-    public class Slider : Behaviour
+    public class Slider : Component
     {
         public float value;
     }
@@ -36,5 +36,5 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : Behaviour { }
+    public class EventSystem : Component { }
 }

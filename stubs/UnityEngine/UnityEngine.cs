@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, which can't be had here: the types and members that the game's scripts
-// call, and the few a host needs to drive them. No physics, rendering or real audio: the host says what
-// touches what, and a sound is a line on the console.
+// Stand-in for the Unity engine, which can't be had here: what the game's scripts and a host call. No physics,
+// rendering or real audio: the host says what touches what, and a sound is a line on the console.
 using System.Reflection;
 
 namespace UnityEngine;
@@ -16,7 +15,6 @@ public class Object
     {
         if (obj is GameObject g) GameObject.all.Remove(g);
         else if (obj is Component c) c.gameObject.components.Remove(c);
-        else return;
         obj.destroyed = true;
     }
 
@@ -36,7 +34,7 @@ public class Object
 
 public class GameObject : Object
 {
-    // The live objects: those of the active scene and the kept ones.
+    // The live objects: the active scene's and the kept ones.
     public static readonly List<GameObject> all = [];
     internal readonly List<Component> components = [];
     internal bool kept;
@@ -99,8 +97,7 @@ public class Transform : Component
     public Transform parent;
 }
 
-public class Behaviour : Component { }
-public class MonoBehaviour : Behaviour { }
+public class MonoBehaviour : Component { }
 
 public struct Vector2(float x, float y)
 {
@@ -126,14 +123,14 @@ public enum ForceMode2D { Impulse }
 public class Rigidbody2D : Component
 {
     public RigidbodyType2D bodyType;
-    public float gravityScale = 1, mass = 1;
+    public float gravityScale = 1;
     public Vector2 velocity;
 
     public void AddForce(Vector2 force, ForceMode2D mode) =>
-        velocity = new Vector2(velocity.x + force.x / mass, velocity.y + force.y / mass);
+        velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
 }
 
-public class Collider2D : Behaviour
+public class Collider2D : Component
 {
     public bool isTrigger;
 }
@@ -147,7 +144,7 @@ public class Collision2D(GameObject other)
     public Transform transform => other.transform;
 }
 
-public class Animator : Behaviour
+public class Animator : Component
 {
     readonly Dictionary<string, bool> bools = [];
     readonly Dictionary<string, int> ints = [];
@@ -166,20 +163,19 @@ public class SpriteRenderer : Component
     public Sprite sprite;
 }
 
-public class AudioSource : Behaviour
+public class AudioSource : Component
 {
-    // Stands for the sound device.
     public void PlayOneShot(AudioClip clip) => Console.WriteLine($"{gameObject.name} plays {clip?.name}");
 }
 
-public class AudioListener : Behaviour
+public class AudioListener : Component
 {
     public static float volume = 1;
 }
 
 public enum KeyCode { E, R }
 
-// What the host pressed for this frame (keys by KeyCode name, buttons by name) and the axes held.
+// What the host pressed this frame, by KeyCode or button name, and the axes held.
 public static class Input
 {
     public static readonly HashSet<string> pressed = [];
