@@ -61,12 +61,16 @@ public class LevelTests : World
         Assert.True(prompt.activeSelf);
         lever.SendMessage("OnTriggerExit2D", player);
         Assert.False(prompt.activeSelf);
+        var porta = Find("PortaFechada").GetComponent<Porta>();
+        Input.pressed.Add("E");
+        Host.Frame();
+        Assert.False(porta.abrindo); // away from the lever
         lever.SendMessage("OnTriggerStay2D", player);
         Input.pressed.Add("E");
         Host.Frame();
         Assert.True(lever.GetComponent<Animator>().GetBool("apertou"));
         Assert.False(prompt.activeSelf);
-        Assert.True(Find("PortaFechada").GetComponent<Porta>().abrindo);
+        Assert.True(porta.abrindo);
         Assert.False(Find("portaLateral").GetComponent<PortaLateral>().abriu);
         lever.SendMessage("OnTriggerStay2D", player);
         Assert.False(prompt.activeSelf);
@@ -76,7 +80,9 @@ public class LevelTests : World
     public void LateralLeverOpensTheSideDoor()
     {
         Load("Fase1");
-        Find("Alavanca").GetComponent<Alavanca>().lateral = true;
+        var lever = Find("Alavanca");
+        lever.GetComponent<Alavanca>().lateral = true;
+        lever.SendMessage("OnTriggerStay2D", Find("Player").GetComponent<BoxCollider2D>());
         Input.pressed.Add("E");
         Host.Frame();
         Assert.True(Find("portaLateral").GetComponent<PortaLateral>().abriu);

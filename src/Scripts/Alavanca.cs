@@ -21,7 +21,7 @@ public class Alavanca : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.E) && aperte != null)
+        if (Input.GetKeyDown(KeyCode.E) && aperte.activeSelf)
         {
             animLever.SetBool("apertou", true);
             apertou = true;
