@@ -57,14 +57,14 @@ public class MenuTests : World
         var slider = Find("Slider").GetComponent<Slider>();
         slider.value = 0.5f;
         Find("Options").SendMessage("Start");
-        Assert.Equal(0, slider.value); // nothing saved yet
+        Assert.Equal(1, slider.value); // nothing saved yet: the listener's
         slider.value = 0.3f;
         Find("Options").SendMessage("ChangeVolume");
         Assert.Equal(0.3f, AudioListener.volume);
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("musicVolume"));
         AudioListener.volume = 0.8f;
         Find("Options").SendMessage("Start");
-        Assert.Equal(0.8f, slider.value); // the saved value is first overwritten by the listener's
+        Assert.Equal(0.3f, slider.value); // the saved value
     }
 
     [Fact]

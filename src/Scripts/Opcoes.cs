@@ -17,7 +17,7 @@ public class Opções : MonoBehaviour
         
         soundManager = GameObject.Find("SoundManager(Clone)");
 
-        if (PlayerPrefs.HasKey("musicVolume"))
+        if (!PlayerPrefs.HasKey("musicVolume"))
         {
             PlayerPrefs.SetFloat("musicVolume", AudioListener.volume);
             Load();
