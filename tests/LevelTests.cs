@@ -157,15 +157,19 @@ public class LevelTests : World
         Load("Fase1");
         var side = Find("portaLateral");
         var player = Find("Player");
+        var body = player.GetComponent<Rigidbody2D>();
+        var collider = player.GetComponent<BoxCollider2D>();
         player.transform.position = new Vector3(-5, -1);
-        side.SendMessage("OnTriggerExit2D", player.GetComponent<BoxCollider2D>());
-        Assert.Equal(1, player.GetComponent<Rigidbody2D>().gravityScale); // on the left
+        side.SendMessage("OnTriggerExit2D", collider);
+        Assert.Equal(1, body.gravityScale); // on the left
         player.transform.position = new Vector3(-3, -1);
-        side.SendMessage("OnTriggerExit2D", player.GetComponent<BoxCollider2D>());
+        side.SendMessage("OnTriggerExit2D", collider);
         Assert.Contains("portaLateral plays trocar", sounds.ToString());
-        Assert.Equal(-1, player.GetComponent<Rigidbody2D>().gravityScale);
+        Assert.Equal(-1, body.gravityScale);
         Assert.Equal(180, player.transform.rotation.z);
         Assert.True(player.GetComponent<Movemento>().gravity);
+        side.SendMessage("OnTriggerExit2D", collider);
+        Assert.Equal(-1, body.gravityScale); // a second time
     }
 
     [Fact]

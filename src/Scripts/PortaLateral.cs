@@ -46,7 +46,7 @@ public class PortaLateral : MonoBehaviour
         if(collision.transform.position.x > transform.position.x)
         {
             source.PlayOneShot(trocar);
-            collision.GetComponent<Rigidbody2D>().gravityScale *= -1;
+            collision.GetComponent<Rigidbody2D>().gravityScale = -Mathf.Abs(collision.GetComponent<Rigidbody2D>().gravityScale);
             collision.transform.rotation = new Quaternion(collision.transform.rotation.x, collision.transform.rotation.y, 180, collision.transform.rotation.w);
             collision.GetComponent<Movemento>().gravity = true;
         }

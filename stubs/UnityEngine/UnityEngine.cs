@@ -185,6 +185,11 @@ public static class Input
     public static float GetAxisRaw(string axisName) => axes.GetValueOrDefault(axisName);
 }
 
+public static class Mathf
+{
+    public static float Abs(float f) => Math.Abs(f);
+}
+
 public static class Time
 {
     public static float deltaTime;
