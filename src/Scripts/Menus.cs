@@ -6,12 +6,12 @@ public class Menus : MonoBehaviour
     public GameObject soundObject;
     GameObject soundMan;
     public AudioClip som;
-    AudioSource clip;
+    AudioSource source;
 
     // Start is called before the first frame update
     void Start()
     {
-        clip = GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
 
         //Codição para verificar se o sound Manager existe ou não.
         if (GameObject.Find("SoundManager(Clone)") == false)
@@ -36,7 +36,7 @@ public class Menus : MonoBehaviour
     //Método que inicia o jogo;
     public void Play()
     {
-        clip.PlayOneShot(som);
+        source.PlayOneShot(som);
         Destroy(soundMan);
         SceneManager.LoadScene("Fase1");
     }
@@ -44,7 +44,7 @@ public class Menus : MonoBehaviour
     //Método que indica a página das opções
     public void Options()
     {
-        clip.PlayOneShot(som);
+        source.PlayOneShot(som);
         DontDestroyOnLoad(soundMan);
         SceneManager.LoadScene("Options");
     }
@@ -52,7 +52,7 @@ public class Menus : MonoBehaviour
     //Método que fecha o jogo;
     public void Exit()
     {
-        clip.PlayOneShot(som);
+        source.PlayOneShot(som);
         Application.Quit();
     }
 }

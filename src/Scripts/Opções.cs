@@ -7,13 +7,13 @@ public class Opções : MonoBehaviour
     [SerializeField] Slider volume;
 
     GameObject soundManager;
-    AudioSource clip;
+    AudioSource source;
 
     public AudioClip som;
 
     private void Start()
     {
-        clip = GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
         
         soundManager = GameObject.Find("SoundManager(Clone)");
 
@@ -50,7 +50,7 @@ public class Opções : MonoBehaviour
     //Método para voltar pro menu.
     public void Voltar()
     {
-        clip.PlayOneShot(som);
+        source.PlayOneShot(som);
         DontDestroyOnLoad(soundManager);
         SceneManager.LoadScene("Menu");
     }

@@ -5,7 +5,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        // The scene list of the game's build settings, copied beside the program.
+        // The scene list of the build settings, copied beside the program.
         static readonly string[] scenes = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "EditorBuildSettings.asset"))
             .Where(l => l.Contains("path:")).Select(l => Path.GetFileNameWithoutExtension(l)).ToArray();
         static Scene active;
