@@ -15,7 +15,7 @@ public class Object
     {
         if (obj is GameObject g) GameObject.all.Remove(g);
         else if (obj is Component c) c.gameObject.components.Remove(c);
-        obj.destroyed = true;
+        obj?.destroyed = true;
     }
 
     public static GameObject Instantiate(GameObject original)
